@@ -1068,3 +1068,29 @@ public class SaveChildObj
 		this.r = r;
 	}
 }
+
+public class SaveObj
+{
+	public string name;
+	public double x;
+	public double y;
+	public double z;
+	public double r;
+	public double xScale;
+	public double yScale;
+	public double zScale;
+	public List<SaveChildObj> child;
+
+	public SaveObj(string name, double x, double y, double z, double r, double xScale, double yScale, double zScale, List<SaveChildObj> child)
+	{
+		this.name = name;
+		this.x = x;
+		this.y = y;
+		this.z = z;
+		this.r = r;
+		this.xScale = xScale;
+		this.yScale = yScale;
+		this.zScale = zScale;
+		this.child = child;
+	}
+}

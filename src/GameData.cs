@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class GameData : MonoBehaviour
+{
+	private void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+
+	public int GetLevel()
+	{
+		return PlayerPrefs.GetInt("level", 1);
+	}
+
+	public void SetLevel(int l)
+	{
+		PlayerPrefs.SetInt("level", l);
+	}
+
+	public void SetLevelPassed(int l)
+	{
+		PlayerPrefs.SetInt("passed" + l, 1);
+	}
+
+	public int GetSkipQty()
+	{
+		return PlayerPrefs.GetInt("skipQty", 0);
+	}
+
+	public bool GetSound()
+	{
+		return PlayerPrefs.GetInt("sound", 1) == 1;
+	}
+
+	public void SetArchievement(int l)
+	{
+		PlayerPrefs.SetInt("archievement" + l, 1);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Menu : MonoBehaviour
+{
+	public GameObject panel;
+
+	public void Toggle(bool show)
+	{
+		panel.SetActive(!panel.activeSelf);
+	}
+}
