@@ -65,6 +65,7 @@ public static class Host
 		manager.menu = new GameObject("Menu");
 		manager.menu.AddComponent<Menu>().panel = Panel("MenuPanel", false);
 		manager.purchase = new GameObject("Purchase");
+		manager.purchase.AddComponent<Purchase>().manager = manager;
 		GameObject c = new GameObject("CameraContainer");
 		c.tag = "MainCamera";
 		c.transform.position = new Vector3(7, 10, -5);

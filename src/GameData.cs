@@ -27,6 +27,16 @@ public class GameData : MonoBehaviour
 		return PlayerPrefs.GetInt("skipQty", 0);
 	}
 
+	public void AddSkipQty(int qty)
+	{
+		PlayerPrefs.SetInt("skipQty", GetSkipQty() + qty);
+	}
+
+	public void SetNoAds()
+	{
+		PlayerPrefs.SetInt("noAds", 1);
+	}
+
 	public bool GetSound()
 	{
 		return PlayerPrefs.GetInt("sound", 1) == 1;

@@ -11,6 +11,7 @@ public class GameTests
 	public GameTests()
 	{
 		Console.SetOut(log);
+		Store.paid = false;
 		Host.Boot(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
 	}
 
@@ -153,5 +154,22 @@ public class GameTests
 	{
 		Play("PlayVideo");
 		Assert.Contains("log Attempt", log.ToString());
+	}
+
+	[Fact]
+	public void UnpaidPurchasesGrantNothing()
+	{
+		Assert.Contains("SkipQty 0", Play("IAP1Btn", "IAP3Btn", "IAP10Btn", "IAPAdsBtn", "SkipToggle"));
+		Assert.Contains("store skip10 unpaid", log.ToString());
+		Assert.Equal(0, PlayerPrefs.GetInt("noAds", 0));
+	}
+
+	[Fact]
+	public void PaidPurchasesAddSkips()
+	{
+		Store.paid = true;
+		Assert.Contains("SkipQty 4", Play("IAP1Btn", "IAP3Btn"));
+		Assert.Contains("SkipQty 14", Play("IAP10Btn", "IAPAdsBtn"));
+		Assert.Equal(1, PlayerPrefs.GetInt("noAds", 0));
 	}
 }
