@@ -587,8 +587,9 @@ public class Manager : MonoBehaviour
 		}
 		else
 		{
-			//NATIVE
-			dObj = JsonMapper.ToObject(lvl[gD.GetLevel() - 1].ToString());
+			//NATIVE: THE LEVEL THAT LvlSave WROTE, ELSE THE SHIPPED ONE
+			string lPath = Application.persistentDataPath + "/lvl" + gD.GetLevel() + ".json";
+			dObj = JsonMapper.ToObject(File.Exists(lPath) ? File.ReadAllText(lPath) : lvl[gD.GetLevel() - 1].ToString());
 		}
 		for(int i = 0; i < dObj["objects"].Count; i++)
 		{

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -171,5 +172,37 @@ public class GameTests
 		Assert.Contains("SkipQty 4", Play("IAP1Btn", "IAP3Btn"));
 		Assert.Contains("SkipQty 14", Play("IAP10Btn", "IAPAdsBtn"));
 		Assert.Equal(1, PlayerPrefs.GetInt("noAds", 0));
+	}
+
+	[Fact]
+	public void EditorPlacesTurnsDeletesAndSaves()
+	{
+		string s = Play("EditorBtn", "key 1", "SetEditSelected A005 1 1", "mouse 0 down 350 150", "mouse 0 hold 350 250", "mouse 0 up 350 250", "key r");
+		Assert.Contains("panel EditPicker", s);
+		Assert.Contains("LayerNo 1", s);
+		Assert.Contains("camera (7, 20, 7)", s);
+		Assert.Contains("A005 (3, 1, 2) r90", s);
+		s = Play("mouse 0 down 50 50", "mouse 0 up 50 50", "mouse 1 down 250 50", "EditorBtn");
+		Assert.DoesNotContain("panel EditPicker", s);
+		Assert.DoesNotContain("A005 (0, 1, 0)", s);
+		Assert.DoesNotContain("A005 (2, 1, 0)", s);
+		Assert.Contains("A005 (3, 1, 2) r90", s);
+		string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "lvl1.json"));
+		Assert.Single(saved.Split("A005").Skip(1));
+		Assert.Contains("\"name\":\"A005\",\"x\":3.0,\"y\":1.0,\"z\":2.0,\"r\":90.0", saved);
+		Assert.Contains("A001 (2, 1, 0)", Play("key right", "key right"));
+	}
+
+	[Fact]
+	public void SavedLevelLoadsBackAsItWas()
+	{
+		string before = Play("key right", "touch 1400 1400", "LvlSave");
+		Assert.Contains("A005 (3, 1, 0)", before);
+		Assert.Equal(Objects(before), Objects(Play("RestartBtn", "wait 2")));
+	}
+
+	private string[] Objects(string screen)
+	{
+		return screen.Split('\n').Where(l => l.StartsWith("A0")).ToArray();
 	}
 }
