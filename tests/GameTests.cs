@@ -42,6 +42,7 @@ public class GameTests
 		Assert.Contains("A005 (2, 1, 0) r0", s);
 		Assert.Contains("analytics Game Start 1", log.ToString());
 		Assert.DoesNotContain("panel Tip", Play("LevelUpBtn"));
+		Assert.Contains("panel Tip03", Play("LevelUpBtn"));
 	}
 
 	[Fact]
