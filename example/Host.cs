@@ -13,6 +13,7 @@ public static class Host
 	public static Manager manager;
 	public static string scene;
 	private static List<GameObject> panels = new List<GameObject>();
+	private static TextAsset[] levels;
 
 	public static void Boot(string dataPath)
 	{
@@ -45,7 +46,7 @@ public static class Host
 		}
 		manager = m.AddComponent<Manager>();
 		//SLOTS WITHOUT A LEVEL OF THEIR OWN HOLD THE PLACEHOLDER
-		manager.lvl = Enumerable.Range(1, 70).Select(i => Path.Combine(AppContext.BaseDirectory, "Levels", "lvl" + i + ".json")).Select(p => new TextAsset(File.ReadAllText(File.Exists(p) ? p : Path.Combine(AppContext.BaseDirectory, "Levels", "placeholder.json")))).ToArray();
+		manager.lvl = levels ??= Enumerable.Range(1, 70).Select(i => Path.Combine(AppContext.BaseDirectory, "Levels", "lvl" + i + ".json")).Select(p => new TextAsset(File.ReadAllText(File.Exists(p) ? p : Path.Combine(AppContext.BaseDirectory, "Levels", "placeholder.json")))).ToArray();
 		manager.levelNo = new GameObject("LevelNo").AddComponent<Text>();
 		manager.skipQty = new GameObject("SkipQty").AddComponent<Text>();
 		new GameObject("LayerNo").AddComponent<Text>();
