@@ -226,8 +226,11 @@ public class Manager : MonoBehaviour
 				Vector3 ms = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				double msX = System.Math.Round(ms.x);
 				double msZ = System.Math.Round(ms.z);
-				DestroyImmediate(gridG[(int)msX, (int)msZ, layer]);
-				RefreshEditor();
+				if(msX >= 0 && msX < gridSize && msZ >= 0 && msZ < gridSize)
+				{
+					DestroyImmediate(gridG[(int)msX, (int)msZ, layer]);
+					RefreshEditor();
+				}
 			}
 		}
 		//GAME
@@ -580,15 +583,16 @@ public class Manager : MonoBehaviour
 				}
 			}
 		}
+		//THE LEVEL THAT LvlSave WROTE, ELSE THE SHIPPED ONE
+		string lPath = Application.persistentDataPath + "/lvl" + gD.GetLevel() + ".json";
 		if(Application.platform == RuntimePlatform.WebGLPlayer)
 		{
 			//WEB
-			dObj = JsonMapper.ToObject(lvl[gD.GetLevel() - 1].ToString());
+			dObj = JsonMapper.ToObject(File.Exists(lPath) ? File.ReadAllText(lPath) : lvl[gD.GetLevel() - 1].ToString());
 		}
 		else
 		{
-			//NATIVE: THE LEVEL THAT LvlSave WROTE, ELSE THE SHIPPED ONE
-			string lPath = Application.persistentDataPath + "/lvl" + gD.GetLevel() + ".json";
+			//NATIVE
 			dObj = JsonMapper.ToObject(File.Exists(lPath) ? File.ReadAllText(lPath) : lvl[gD.GetLevel() - 1].ToString());
 		}
 		for(int i = 0; i < dObj["objects"].Count; i++)

@@ -13,6 +13,7 @@ public class GameTests
 	{
 		Console.SetOut(log);
 		Store.paid = false;
+		Application.platform = RuntimePlatform.Android;
 		Host.Boot(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
 	}
 
@@ -192,6 +193,8 @@ public class GameTests
 		Assert.Single(saved.Split("A005").Skip(1));
 		Assert.Contains("\"name\":\"A005\",\"x\":3.0,\"y\":1.0,\"z\":2.0,\"r\":90.0", saved);
 		Assert.Contains("A001 (2, 1, 0)", Play("key right", "key right"));
+		Application.platform = RuntimePlatform.WebGLPlayer;
+		Assert.DoesNotContain("A005 (2, 1, 0)", Play("RestartBtn", "wait 2"));
 	}
 
 	[Fact]
