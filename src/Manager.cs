@@ -649,7 +649,6 @@ public class Manager : MonoBehaviour
 		//EACH OBJ
 		for(var i = 0; i < oP.Length; i++)
 		{
-			GameObject p = oP[i];
 			//CHILD OBJ
 			List<SaveChildObj> scObj = new List<SaveChildObj>();
 			tmpSObj = new SaveObj(oP[i].name.Substring(0,4), oP[i].transform.position.x, oP[i].transform.position.y, oP[i].transform.position.z, oP[i].transform.eulerAngles.y, oP[i].transform.localScale.x, oP[i].transform.localScale.y, oP[i].transform.localScale.z, scObj);
@@ -659,16 +658,16 @@ public class Manager : MonoBehaviour
 		string cJson = JsonMapper.ToJson(lObj[0]);
 		//WRITE
 		#if UNITY_STANDALONE
-		File.WriteAllText(lPath, cJson.ToString());
+		File.WriteAllText(lPath, cJson);
 		#endif
 		#if UNITY_WEBGL
-		File.WriteAllText(lPath, cJson.ToString());
+		File.WriteAllText(lPath, cJson);
 		#endif
 		#if UNITY_ANDROID
-		File.WriteAllText(lPath, cJson.ToString());
+		File.WriteAllText(lPath, cJson);
 		#endif
 		#if UNITY_IPHONE
-		File.WriteAllText(lPath, cJson.ToString());
+		File.WriteAllText(lPath, cJson);
 		Device.SetNoBackupFlag(lPath);
 		#endif
 	}
