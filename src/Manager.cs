@@ -585,16 +585,7 @@ public class Manager : MonoBehaviour
 		}
 		//THE LEVEL THAT LvlSave WROTE, ELSE THE SHIPPED ONE
 		string lPath = Application.persistentDataPath + "/lvl" + gD.GetLevel() + ".json";
-		if(Application.platform == RuntimePlatform.WebGLPlayer)
-		{
-			//WEB
-			dObj = JsonMapper.ToObject(File.Exists(lPath) ? File.ReadAllText(lPath) : lvl[gD.GetLevel() - 1].ToString());
-		}
-		else
-		{
-			//NATIVE
-			dObj = JsonMapper.ToObject(File.Exists(lPath) ? File.ReadAllText(lPath) : lvl[gD.GetLevel() - 1].ToString());
-		}
+		dObj = JsonMapper.ToObject(File.Exists(lPath) ? File.ReadAllText(lPath) : lvl[gD.GetLevel() - 1].ToString());
 		for(int i = 0; i < dObj["objects"].Count; i++)
 		{
 			string loadName = (string)dObj["objects"][i]["name"];
